@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class Mola : MonoBehaviour
+{
+    public GameObject Dokun;
+    public GameObject Cevir;
+    public void Start()
+    {
+        int zort = PlayerPrefs.GetInt("Kontrol", 0);
+
+        if(zort > 1)
+        {
+            zort = 0;
+        }
+        if (zort == 0)
+        {
+            Dokun.SetActive(true);
+            Cevir.SetActive(false);
+            RCC.SetMobileController(RCC_Settings.MobileController.TouchScreen);
+
+        }
+        else if (zort == 1)
+        {
+            Dokun.SetActive(false);
+            Cevir.SetActive(true);
+            RCC.SetMobileController(RCC_Settings.MobileController.Gyro);
+        }
+    }
+    public void KontrolDegis()
+    {
+        int zort = PlayerPrefs.GetInt("Kontrol", 0);
+
+        if (zort > 2)
+        {
+            zort = 0;
+        }
+        if (zort == 0)
+        {
+            Dokun.SetActive(true);
+            Cevir.SetActive(false);
+            PlayerPrefs.SetInt("Kontrol", 1);
+            RCC.SetMobileController(RCC_Settings.MobileController.TouchScreen);
+
+        }
+        else if (zort == 1)
+        {
+            Dokun.SetActive(false);
+            Cevir.SetActive(true);
+            RCC.SetMobileController(RCC_Settings.MobileController.Gyro);
+            PlayerPrefs.SetInt("Kontrol", 0);
+        }
+    }
+    public void Tekrar()
+    {
+        Loading.Instance.SahneYukle(SceneManager.GetActiveScene().name);
+    }
+    public void AnaMenu()
+    {
+        Loading.Instance.SahneYukle("AnaMenu");
+    }
+
+    private void OnEnable()
+    {
+		AudioListener.volume = 0;
+        AudioSource[] BIPBIP = OyunManager.Instance.car.GetComponent<CarControls>().sesler.GetComponentsInChildren<AudioSource>();
+        for(int i = 0; i < BIPBIP.Length; i++)
+        {
+            BIPBIP[i].Stop();
+        }
+        Time.timeScale = 0;
+    }
+    private void OnDisable()
+    {
+		AudioListener.volume = 1;
+        Time.timeScale = 1;
+    }
+}
