@@ -147,7 +147,7 @@ public class GameOver : MonoBehaviour {
         // Hash covers name, best score and key, in that order.
         string hash = MD5Test.Md5Sum(PlayerPrefs.GetString("isim") + SpawnCars.Instance.PlayerInfo.EnPuan + PhpSQL.secretKey);
         WWW hs_get = new WWW(PhpSQL.addScoreURL +
-        "?isim=" + WWW.EscapeURL(PlayerPrefs.GetString("isim")) +
+        "isim=" + WWW.EscapeURL(PlayerPrefs.GetString("isim")) +
         "&score=" + SpawnCars.Instance.PlayerInfo.EnPuan + "&hash=" + hash);
 
         yield return hs_get;

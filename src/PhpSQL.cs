@@ -105,8 +105,9 @@ public class PhpSQL : MonoBehaviour
 
 	IEnumerator SaveLoadSQL()
 	{
-		string hash = MD5Test.Md5Sum(SpawnCars.Instance.SQLData.save + slot + PlayerPrefs.GetString("isim") + secretKey);
-		string post_url = saveURL + "save=" + WWW.EscapeURL(SpawnCars.Instance.SQLData.save) + "&slot=" + slot + "&isim=" + WWW.EscapeURL(PlayerPrefs.GetString("isim")) + "&hash=" + hash;
+		string save = slot == 0 ? SpawnCars.Instance.SQLData.save : SpawnCars.Instance.SQLData.save2;
+		string hash = MD5Test.Md5Sum(save + slot + PlayerPrefs.GetString("isim") + secretKey);
+		string post_url = saveURL + "save=" + WWW.EscapeURL(save) + "&slot=" + slot + "&isim=" + WWW.EscapeURL(PlayerPrefs.GetString("isim")) + "&hash=" + hash;
 
 		// Post the URL to the site and create a download object to get the result.
 		WWW hs_post = new WWW(post_url);
@@ -184,6 +185,7 @@ public class PhpSQL : MonoBehaviour
 			Isim.text = isim;
 			Best.text = SpawnCars.Instance.PlayerInfo.EnPuan.ToString();
 			SpawnCars.Instance.SQLData = new mySQLData();
+			SpawnCars.Instance.SQLData.isim = isim;
 			SpawnCars.Instance.SQLData.score = SpawnCars.Instance.PlayerInfo.EnPuan;
 			Slots[0].transform.GetChild(0).GetComponent<Text>().text = !string.IsNullOrEmpty(SpawnCars.Instance.SQLData.save) ? SpawnCars.Instance.SQLData.save.Split('|')[0] : "Bos";
 			Slots[1].transform.GetChild(0).GetComponent<Text>().text = !string.IsNullOrEmpty(SpawnCars.Instance.SQLData.save2) ? SpawnCars.Instance.SQLData.save2.Split('|')[0] : "Bos";
@@ -299,7 +301,7 @@ public class PhpSQL : MonoBehaviour
 	IEnumerator PostScores(string isim, int score)
 	{
 		string hash = MD5Test.Md5Sum(isim + score + secretKey);
-		string post_url = addScoreURL + "name=" + WWW.EscapeURL(isim) + "&score=" + score + "&hash=" + hash;
+		string post_url = addScoreURL + "isim=" + WWW.EscapeURL(isim) + "&score=" + score + "&hash=" + hash;
 		// Post the URL to the site and create a download object to get the result.
 		WWW hs_post = new WWW(post_url);
 		yield return hs_post; // Wait until the download is done
