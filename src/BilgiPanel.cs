@@ -53,10 +53,11 @@ public class BilgiPanel : MonoBehaviour
         // The "Dil" flag picks the language: true shows the Turkish lines, false the English ones.
         transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = RCC_PlayerPrefsX.GetBool("Dil") ? satir1 : en1;
         transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = RCC_PlayerPrefsX.GetBool("Dil") ? satir2 : en2;
-        // Each call starts its own 3-second timer, so an earlier timer can hide a newer notice
-        // early.
-        StartCoroutine(BilgiKapat());
+        // Each notice stays 3 seconds from its own call.
+        if (kapatma != null) StopCoroutine(kapatma);
+        kapatma = StartCoroutine(BilgiKapat());
     }
+    Coroutine kapatma;
     IEnumerator BilgiKapat() {
         yield return new WaitForSeconds(3);
         gameObject.SetActive(false);

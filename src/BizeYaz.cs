@@ -20,7 +20,7 @@ public class BizeYaz : MonoBehaviour
         // Only logged-in players send their name and topic; otherwise the nick is "isimsiz" and no
         // topic is sent.
         if (RCC_PlayerPrefsX.GetBool("Giris", false))
-            post_url = PhpSQL.BizeyazURL + "nick=" + WWW.EscapeURL(SpawnCars.Instance.SQLData.isim) + "&konu=" + 0 +"&yazi=" + WWW.EscapeURL(Yazi.text);
+            post_url = PhpSQL.BizeyazURL + "nick=" + WWW.EscapeURL(SpawnCars.Instance.SQLData.isim) + "&konu=" + Konu.value +"&yazi=" + WWW.EscapeURL(Yazi.text);
         else
             post_url = PhpSQL.BizeyazURL + "nick=isimsiz" + "&yazi=" + WWW.EscapeURL(Yazi.text);
 

@@ -6,8 +6,7 @@ public class Culling : MonoBehaviour
 {
     Transform car, tra;
     Renderer rend;
-    // Start is called before the first frame update
-    void Start()
+    void Awake()
     {
         tra = transform;
     }

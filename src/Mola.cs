@@ -34,20 +34,20 @@ public class Mola : MonoBehaviour
         {
             zort = 0;
         }
-        if (zort == 0)
+        if (zort == 1)
         {
             Dokun.SetActive(true);
             Cevir.SetActive(false);
-            PlayerPrefs.SetInt("Kontrol", 1);
+            PlayerPrefs.SetInt("Kontrol", 0);
             RCC.SetMobileController(RCC_Settings.MobileController.TouchScreen);
 
         }
-        else if (zort == 1)
+        else if (zort == 0)
         {
             Dokun.SetActive(false);
             Cevir.SetActive(true);
             RCC.SetMobileController(RCC_Settings.MobileController.Gyro);
-            PlayerPrefs.SetInt("Kontrol", 0);
+            PlayerPrefs.SetInt("Kontrol", 1);
         }
     }
     public void Tekrar()
