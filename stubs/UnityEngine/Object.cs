@@ -46,8 +46,6 @@ namespace UnityEngine
             if (Motor.Calisir(kopya)) Motor.Uyandir(kopya);
             return (T)harita[original];
         }
-
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
