@@ -65,7 +65,6 @@ namespace UnityEngine
         }
 
         public Scene scene { get { return transform.parent is null ? sahne : transform.parent.gameObject.scene; } }
-        public bool activeSelf { get { return aktif; } }
         public bool activeInHierarchy { get { return aktif && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
 
         // OnEnable and OnDisable run before SetActive returns.
@@ -118,7 +117,6 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
         public Transform parent { get; private set; }
-        public int childCount { get { return cocuklar.Count; } }
         public Transform GetChild(int index) { return cocuklar[index]; }
 
         public void SetParent(Transform p, bool worldPositionStays = true)
