@@ -64,7 +64,7 @@ public static class Komutlar
         return false;
     }
 
-    // What the screen shows: the scene, then each active object with its text or its image.
+    // What the screen shows: the scene, then each active object with its text, the clip it plays, or its image.
     static void Ekran(TextWriter cikti)
     {
         cikti.WriteLine("Sahne: " + SceneManager.GetActiveScene().name);
@@ -74,7 +74,8 @@ public static class Komutlar
             for (Transform t = g.transform.parent; t != null; t = t.parent) yol = t.name + "/" + yol;
             string metin = g.GetComponent<Text>()?.text ?? g.GetComponent<TextMeshProUGUI>()?.text ?? g.GetComponent<TextMeshPro>()?.text ?? g.GetComponent<InputField>()?.text;
             Image im = g.GetComponent<Image>();
-            cikti.WriteLine(yol + (metin != null ? ": " + metin : im != null ? " [" + im.color + " " + im.fillAmount + "]" : ""));
+            AudioSource ses = g.GetComponent<AudioSource>();
+            cikti.WriteLine(yol + (metin != null ? ": " + metin : ses != null && ses.isPlaying ? " ♪ " + ses.clip.name : im != null ? " [" + im.color + " " + im.fillAmount + "]" : ""));
         }
     }
 }
