@@ -58,7 +58,9 @@ public class PhpSQL : MonoBehaviour
 	{
 		PoolManager.Pools.Create("Siralama");
 		PoolManager.Pools["Siralama"].CreatePrefabPool(new PrefabPool(SiralamaFab));
-		if (PlayerPrefs.HasKey("isim")) StartCoroutine(GirisYaptir(PlayerPrefs.GetString("isim"), PlayerPrefs.GetString("sifre")));
+		// The password is kept as its hash; an older save that kept the password itself is hashed here.
+		string sifre = PlayerPrefs.GetString("sifre");
+		if (PlayerPrefs.HasKey("isim")) StartCoroutine(GirisYaptir(PlayerPrefs.GetString("isim"), sifre.Length == 32 ? sifre : MD5Test.Md5Sum(sifre)));
 		GirisKayit.SetActive(true);
 		Profil.SetActive(false);
 	}
@@ -129,7 +131,7 @@ public class PhpSQL : MonoBehaviour
 		if (giris)
 		{
 			if (!string.IsNullOrEmpty(Nick.text) && !string.IsNullOrEmpty(Sifre.text))
-				StartCoroutine(GirisYaptir(Nick.text, Sifre.text));
+				StartCoroutine(GirisYaptir(Nick.text, MD5Test.Md5Sum(Sifre.text)));
 		}
 		else
 		{
@@ -152,7 +154,7 @@ public class PhpSQL : MonoBehaviour
 	IEnumerator KayitYaptir(string isim, string sifre)
 	{
 		Bilgi.text = "Kayıt ediliyor...";
-		PlayerPrefs.SetString("sifre", sifre);
+		PlayerPrefs.SetString("sifre", MD5Test.Md5Sum(sifre));
 		string hash = MD5Test.Md5Sum(isim + MD5Test.Md5Sum(sifre) + secretKey);
 		string post_url = regURL + "isim=" + WWW.EscapeURL(isim) + "&sifre=" + MD5Test.Md5Sum(sifre)
 		+ "&score=" + SpawnCars.Instance.PlayerInfo.EnPuan + "&coin=" + SpawnCars.Instance.PlayerInfo.Coin
@@ -196,8 +198,8 @@ public class PhpSQL : MonoBehaviour
 	{
 		Bilgi.text = RCC_PlayerPrefsX.GetBool("Dil") ? "Giriş yapılıyor..." : "Login..";
 		PlayerPrefs.SetString("sifre", sifre);
-		string hash = MD5Test.Md5Sum(isim + MD5Test.Md5Sum(sifre) + secretKey);
-		string post_url = LoginURL + "isim=" + WWW.EscapeURL(isim) + "&sifre=" + MD5Test.Md5Sum(sifre) + "&hash=" + hash;
+		string hash = MD5Test.Md5Sum(isim + sifre + secretKey);
+		string post_url = LoginURL + "isim=" + WWW.EscapeURL(isim) + "&sifre=" + sifre + "&hash=" + hash;
 
 		// Post the URL to the site and create a download object to get the result.
 		WWW hs_post = new WWW(post_url);

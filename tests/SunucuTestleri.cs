@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -29,6 +31,12 @@ public class SunucuTestleri
 
         Assert.Contains("PhpSQL/Isim: j6", Deneme.YenidenBaslat("bekle 4; ekran"));
         Assert.Equal("j6", SpawnCars.Instance.SQLData.isim);
+        Assert.DoesNotContain("gizli", File.ReadAllText(Environment.GetEnvironmentVariable("PLAYERPREFS")));
+
+        // An older save kept the password itself.
+        PlayerPrefs.SetString("sifre", "gizli");
+        Assert.Contains("PhpSQL/Isim: j6", Deneme.YenidenBaslat("bekle 4; ekran"));
+        Assert.DoesNotContain("gizli", File.ReadAllText(Environment.GetEnvironmentVariable("PLAYERPREFS")));
     }
 
     [Fact]
