@@ -29,7 +29,7 @@ public class Market : MonoBehaviour, IStoreListener
     }
     public void SatinAl(int urun)
     {
-        Product product = controller.products.WithID(UrunIsmi((Urunler)urun));
+        Product product = controller != null ? controller.products.WithID(UrunIsmi((Urunler)urun)) : null;
         if (product != null && product.availableToPurchase)
         {
             Debug.Log("Ürün Alınıyor...");
@@ -48,7 +48,8 @@ public class Market : MonoBehaviour, IStoreListener
         Product[] butunurunler = this.controller.products.all;
         for(int i = 0; i < butunurunler.Length; i++)
         {
-            Fiyatlar[i].text = butunurunler[i].metadata.localizedPriceString.Remove(0,1) + " " + butunurunler[i].metadata.isoCurrencyCode;
+            // The currency symbol, before or after the number, gives way to the currency code.
+            Fiyatlar[i].text = System.Text.RegularExpressions.Regex.Replace(butunurunler[i].metadata.localizedPriceString, @"\p{Sc}", "").Trim() + " " + butunurunler[i].metadata.isoCurrencyCode;
         }
     }
 

@@ -76,6 +76,18 @@ public class MenuTestleri
         Assert.Contains("Anaveriler/Coin: 55", cikti);
         Assert.Contains("BilgiPanel/Satir1: 50 Gold Purchased", cikti);
         Assert.Contains("\"Coin\":55", PlayerPrefs.GetString("OyuncuVerisi"));
+
+        Object.FindObjectOfType<Market>().OnInitialized(new FiyatliMagaza(), null);
+        cikti = Deneme.Komut("ekran");
+        Assert.Contains("MenuManager/Market/Fiyat0: 0.99 USD", cikti);
+        Assert.Contains("MenuManager/Market/Fiyat1: 1,99 EUR", cikti);
+    }
+
+    // A store whose prices put the currency symbol before and after the number.
+    class FiyatliMagaza : IStoreController
+    {
+        public ProductCollection products { get; } = new ProductCollection { all = new[] { ("$0.99", "USD"), ("1,99 €", "EUR") }.Select(f => new Product { metadata = new ProductMetadata { localizedPriceString = f.Item1, isoCurrencyCode = f.Item2 } }).ToArray() };
+        public void InitiatePurchase(Product product) { }
     }
 
     [Fact]

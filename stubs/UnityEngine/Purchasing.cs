@@ -36,7 +36,7 @@ namespace UnityEngine.Purchasing
     }
 
     public class ProductDefinition { public string id; }
-    public class ProductMetadata { public string localizedPriceString = "-fiyat yok", isoCurrencyCode = "(magaza yok)", localizedTitle; }
+    public class ProductMetadata { public string localizedPriceString = "fiyat yok", isoCurrencyCode = "(magaza yok)", localizedTitle; }
 
     public class Product
     {
