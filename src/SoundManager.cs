@@ -162,7 +162,8 @@ public class SoundManager : MonoBehaviour
             Muzik.clip = Muzikler[UnityEngine.Random.Range(0, Muzikler.Count)];
             Muzik.Play();
             // Waits real time so playback continues during game over, when timeScale is 0. The
-            // first wait adds 0.3 seconds past the clip length.
+            // first wait adds 0.3 seconds past the clip length. An earlier chain is stopped first.
+            if (MuzikCor != null) StopCoroutine(MuzikCor);
             MuzikCor = StartCoroutine(MuzikBitti(Muzik.clip.length + 0.3f, Muzik.clip));
         }
     }
