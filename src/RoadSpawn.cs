@@ -293,25 +293,25 @@ public class RoadSpawn : MonoBehaviour
         {
             // The large props sit 100 units to each side, at 35 and 130 along the segment, at a
             // random y rotation.
-            go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(-100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 35), new Quaternion(Quaternion.identity.x + 0, UnityEngine.Random.Range(1, 360f), Quaternion.identity.z + 0, Quaternion.identity.w + 0));
+            go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(-100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 35), Quaternion.Euler(0, UnityEngine.Random.Range(1, 360f), 0));
         } while (go == null);
         Instance.spawnedObjects[sira % 3].Cevre.Add(go);
         do
         {
             go = null;
-            go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(-100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 130), new Quaternion(Quaternion.identity.x + 0, UnityEngine.Random.Range(1, 360f), Quaternion.identity.z + 0, Quaternion.identity.w + 0));
+            go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(-100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 130), Quaternion.Euler(0, UnityEngine.Random.Range(1, 360f), 0));
         } while (go == null);
         Instance.spawnedObjects[sira % 3].Cevre.Add(go);
         do
         {
             go = null;
-            go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 35), new Quaternion(Quaternion.identity.x + 0, UnityEngine.Random.Range(1, 360f), Quaternion.identity.z + 0, Quaternion.identity.w + 0));
+            go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 35), Quaternion.Euler(0, UnityEngine.Random.Range(1, 360f), 0));
         } while (go == null);
         Instance.spawnedObjects[sira % 3].Cevre.Add(go);
         do
         {
             go = null;
-            go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 130), new Quaternion(Quaternion.identity.x + 0, UnityEngine.Random.Range(1, 360f), Quaternion.identity.z + 0, Quaternion.identity.w + 0));
+            go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 130), Quaternion.Euler(0, UnityEngine.Random.Range(1, 360f), 0));
         } while (go == null);
         Instance.spawnedObjects[sira % 3].Cevre.Add(go);
     }

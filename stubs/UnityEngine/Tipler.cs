@@ -23,6 +23,13 @@ namespace UnityEngine
         public float x, y, z, w;
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+        // Degrees, turned about z, then x, then y.
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            float r = System.MathF.PI / 360;
+            float sx = System.MathF.Sin(x * r), cx = System.MathF.Cos(x * r), sy = System.MathF.Sin(y * r), cy = System.MathF.Cos(y * r), sz = System.MathF.Sin(z * r), cz = System.MathF.Cos(z * r);
+            return new Quaternion(cz * cy * sx + cx * sy * sz, cz * cx * sy - cy * sx * sz, cx * cy * sz - sx * sy * cz, cx * cy * cz + sx * sy * sz);
+        }
     }
 
     public struct Color
