@@ -6,20 +6,20 @@ public class Mola : MonoBehaviour
     public GameObject Cevir;
     public void Start()
     {
-        int zort = PlayerPrefs.GetInt("Kontrol", 0);
+        int kontrol = PlayerPrefs.GetInt("Kontrol", 0);
 
-        if(zort > 1)
+        if(kontrol > 1)
         {
-            zort = 0;
+            kontrol = 0;
         }
-        if (zort == 0)
+        if (kontrol == 0)
         {
             Dokun.SetActive(true);
             Cevir.SetActive(false);
             RCC.SetMobileController(RCC_Settings.MobileController.TouchScreen);
 
         }
-        else if (zort == 1)
+        else if (kontrol == 1)
         {
             Dokun.SetActive(false);
             Cevir.SetActive(true);
@@ -28,13 +28,13 @@ public class Mola : MonoBehaviour
     }
     public void KontrolDegis()
     {
-        int zort = PlayerPrefs.GetInt("Kontrol", 0);
+        int kontrol = PlayerPrefs.GetInt("Kontrol", 0);
 
-        if (zort > 2)
+        if (kontrol > 2)
         {
-            zort = 0;
+            kontrol = 0;
         }
-        if (zort == 1)
+        if (kontrol == 1)
         {
             Dokun.SetActive(true);
             Cevir.SetActive(false);
@@ -42,7 +42,7 @@ public class Mola : MonoBehaviour
             RCC.SetMobileController(RCC_Settings.MobileController.TouchScreen);
 
         }
-        else if (zort == 0)
+        else if (kontrol == 0)
         {
             Dokun.SetActive(false);
             Cevir.SetActive(true);
@@ -62,10 +62,10 @@ public class Mola : MonoBehaviour
     private void OnEnable()
     {
 		AudioListener.volume = 0;
-        AudioSource[] BIPBIP = OyunManager.Instance.car.GetComponent<CarControls>().sesler.GetComponentsInChildren<AudioSource>();
-        for(int i = 0; i < BIPBIP.Length; i++)
+        AudioSource[] kaynaklar = OyunManager.Instance.car.GetComponent<CarControls>().sesler.GetComponentsInChildren<AudioSource>();
+        for(int i = 0; i < kaynaklar.Length; i++)
         {
-            BIPBIP[i].Stop();
+            kaynaklar[i].Stop();
         }
         Time.timeScale = 0;
     }
