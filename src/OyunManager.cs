@@ -72,11 +72,11 @@ public class OyunManager : MonoBehaviour {
         Application.targetFrameRate = PlayerPrefs.GetInt("FPS", 30);
         // The current screen size is read before SetResolution, and the camera aspect is then
         // taken from those earlier values.
-        float sirf_bir_kez_baslat = Screen.width;
-        float dega2341= Screen.height;
+        float genislik = Screen.width;
+        float yukseklik = Screen.height;
         // The saved resolution falls back to 1270 by 720 when no value is stored.
         Screen.SetResolution(RCC_PlayerPrefsX.GetIntArray("Cozunurluk", 1270, 2)[0], RCC_PlayerPrefsX.GetIntArray("Cozunurluk", 720, 2)[1], true);
-        Camera.main.aspect = sirf_bir_kez_baslat / dega2341;
+        Camera.main.aspect = genislik / yukseklik;
     }
 
 
@@ -92,8 +92,8 @@ public class OyunManager : MonoBehaviour {
         car.GetComponent<Rigidbody>().isKinematic = true;
         // Top speed and gear count are kept here so they can be restored after the countdown caps
         // them at 80 and 2 gears.
-        float ss = rcc.maxspeed;
-        int aa = rcc.totalGears;
+        float hiz = rcc.maxspeed;
+        int vites = rcc.totalGears;
 		rcc.totalGears = 2;
         rcc.maxspeed = 80f;
         rcc.permanentGas = true;
@@ -111,8 +111,8 @@ public class OyunManager : MonoBehaviour {
         {
             car.GetComponent<Rigidbody>().isKinematic = false;
         }
-        rcc.maxspeed = ss;
-        rcc.totalGears = aa;
+        rcc.maxspeed = hiz;
+        rcc.totalGears = vites;
         if (devam)
         {
             CControls.kalkan.SetActive(true);
@@ -186,16 +186,16 @@ public class OyunManager : MonoBehaviour {
         Guc1.fillAmount = 0;
         // Each step adds 0.006 fill and waits 0.006 * 5.8 ≈ 0.035 s of real time, so about 167
         // steps give a boost of roughly 5.8 seconds.
-        float ss = .006f;
+        float adim = .006f;
         GucBas = true;
         rcc.NoS = 1000;
         while(Guc.fillAmount < 1)
         {
             rcc.boostInput = 1;
-            Guc.fillAmount += ss;
-            Guc1.fillAmount += ss;
+            Guc.fillAmount += adim;
+            Guc1.fillAmount += adim;
             gc1.pressing = true;
-            yield return new WaitForSecondsRealtime(ss*5.8f);
+            yield return new WaitForSecondsRealtime(adim*5.8f);
         }
         rcc.NoS = 0;
         rcc.boostInput = 0;
