@@ -68,16 +68,16 @@ public class ArabaDatalar
 
 	public void JantRenk(int sira, Color rk)
 	{
-		bool sdfs = false;
+		bool bulundu = false;
 		for (int i = 0; i < Jantlar.Count; i++)
 		{
 			if (Jantlar[i].index == sira)
 			{
 				Jantlar[i].renk = rk;
-				sdfs = true;
+				bulundu = true;
 			}
 		}
-		if (!sdfs)
+		if (!bulundu)
 		{
 			Jantlar.Add(new JantClass() { index = sira, renk = rk });
 		}
@@ -85,16 +85,16 @@ public class ArabaDatalar
 
 	public void JantEkle(int sira, Color rk)
 	{
-		bool sdfs = false;
+		bool bulundu = false;
 		for (int i = 0; i < Jantlar.Count; i++)
 		{
 			if (Jantlar[i].index == sira)
 			{
 				Jantlar[i].renk = rk;
-				sdfs = true;
+				bulundu = true;
 			}
 		}
-		if (!sdfs)
+		if (!bulundu)
 		{
 			Jantlar.Add(new JantClass() { index = sira, renk = rk });
 		}
