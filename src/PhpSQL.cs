@@ -70,9 +70,9 @@ public class PhpSQL : MonoBehaviour
 
 	public void SlotSec(int slot)
 	{
-		Slots[this.slot].GetComponent<Image>().color = Color.green;
+		Slots[this.slot].color = Color.green;
 		this.slot = slot;
-		Slots[slot].GetComponent<Image>().color = Color.red;
+		Slots[slot].color = Color.red;
 	}
 
 	public void SaveLoad(bool save)
@@ -222,8 +222,7 @@ public class PhpSQL : MonoBehaviour
 			GirisIsim.transform.GetChild(0).GetComponent<Text>().text = isim;
 			PlayerPrefs.SetString("isim", isim);
 			SpawnCars.Instance.SQLData = new mySQLData();
-			string a = hs_post.text.Substring(3, hs_post.text.Length - 4);
-			SpawnCars.Instance.SQLData = JsonUtility.FromJson<mySQLData>(a);
+			SpawnCars.Instance.SQLData = JsonUtility.FromJson<mySQLData>(hs_post.text.Substring(3, hs_post.text.Length - 4));
 			if (SpawnCars.Instance.SQLData.ekip == 1) ReklamAlim.Instance.ReklamKapat();
 			
 			SpawnCars.Instance.SQLData.sifre = string.Empty;
