@@ -30,13 +30,12 @@ public class RoadSpawn : MonoBehaviour
     private int Map;
     private List<Transform> Evler,Tuzak,Roads,Cevre;
     public GameObject GameOV;
-    #region Road Spawner Test
+    #region Road Spawner
     public int seviye,tseviye;
     public List<SpawnedInfo> spawnedObjects;
     private List<Transform> Tuzaklar;
     /// <summary>
-    /// Four lane x positions shared by coins, fuel tanks and magnets. Range(0, 4) picks indexes 0
-    /// to 3.
+    /// Four lane x positions shared by coins, fuel tanks and magnets.
     /// </summary>
     private float[] CoinPos = {-3.5f, -1.3f, 1.3f, 3.5f};
     public Transform Coin,CoinEfekt,Tank,TankEfekt,Magnet;
@@ -298,19 +297,16 @@ public class RoadSpawn : MonoBehaviour
         Instance.spawnedObjects[sira % 3].Cevre.Add(go);
         do
         {
-            go = null;
             go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(-100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 130), Quaternion.Euler(0, UnityEngine.Random.Range(1, 360f), 0));
         } while (go == null);
         Instance.spawnedObjects[sira % 3].Cevre.Add(go);
         do
         {
-            go = null;
             go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 35), Quaternion.Euler(0, UnityEngine.Random.Range(1, 360f), 0));
         } while (go == null);
         Instance.spawnedObjects[sira % 3].Cevre.Add(go);
         do
         {
-            go = null;
             go = PoolManager.Pools["Cevre"].Spawn(Instance.Evler[UnityEngine.Random.Range(0, Instance.Evler.Count)], new Vector3(100, -1, Instance.spawnedObjects[sira % 3].Road.position.z + 130), Quaternion.Euler(0, UnityEngine.Random.Range(1, 360f), 0));
         } while (go == null);
         Instance.spawnedObjects[sira % 3].Cevre.Add(go);
@@ -342,19 +338,19 @@ public class RoadSpawn : MonoBehaviour
     }
     private void CoinSpawn(Vector3 pos)
     {
-        pos.x = CoinPos[UnityEngine.Random.Range(0, 4)];
+        pos.x = CoinPos[UnityEngine.Random.Range(0, CoinPos.Length)];
         pos.y = 0.8f;
         PoolManager.Pools["Coinler"].Spawn(Coin, pos, Quaternion.identity);
     }
     private void MagnetSpawn(Vector3 pos)
     {
-        pos.x = CoinPos[UnityEngine.Random.Range(0, 4)];
+        pos.x = CoinPos[UnityEngine.Random.Range(0, CoinPos.Length)];
         pos.y = 0.8f;
         PoolManager.Pools["Coinler"].Spawn(Magnet, pos, Quaternion.identity);
     }
     private void TankSpawn(Vector3 pos)
     {
-        pos.x = CoinPos[UnityEngine.Random.Range(0, 4)];
+        pos.x = CoinPos[UnityEngine.Random.Range(0, CoinPos.Length)];
         pos.y = 0.8f;
         PoolManager.Pools["Coinler"].Spawn(Tank, pos, Tank.rotation);
     }
