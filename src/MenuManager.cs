@@ -38,15 +38,15 @@ public class MenuManager : MonoBehaviour
             Destroy(gameObject);
         }
         Menus = new Dictionary<Menu, GameObject>();
-        foreach (var coord in Menuler)
+        foreach (var cift in Menuler)
         {
-            Menus.Add(coord.Key, coord.Value);
+            Menus.Add(cift.Key, cift.Value);
 
         }
         Butons = new Dictionary<Menu, GameObject>();
-        foreach (var coord in Butonlar)
+        foreach (var cift in Butonlar)
         {
-            Butons.Add(coord.Key, coord.Value);
+            Butons.Add(cift.Key, cift.Value);
         }
     }
     public void MenuAc(Menu menu, bool acma = false)
@@ -60,9 +60,9 @@ public class MenuManager : MonoBehaviour
                 acma = true;
             }
             AktifMenu = null;
-            foreach (var coord in Butons)
+            foreach (var cift in Butons)
             {
-                coord.Value.GetComponent<Image>().color = Color.white;
+                cift.Value.GetComponent<Image>().color = Color.white;
             }
         }
        
