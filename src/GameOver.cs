@@ -74,7 +74,7 @@ public class GameOver : MonoBehaviour {
         }
 
         if (OyunManager.Instance.car.GetComponent<RCC_UNetNetwork>())
-            OyunManager.Instance.car.GetComponent<RCC_UNetNetwork>().CallCmdGameOver();
+            OyunManager.Instance.car.GetComponent<RCC_UNetNetwork>().CmdGameOver();
     }
 
     private void OnDisable()

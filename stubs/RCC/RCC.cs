@@ -97,5 +97,5 @@ public static class RCC_PlayerPrefsX
 // The multiplayer server is not rebuilt: the call is only logged.
 public class RCC_UNetNetwork : MonoBehaviour
 {
-    public void CallCmdGameOver() { Debug.Log("RCC_UNetNetwork: CmdGameOver (cok oyunculu sunucu yok)"); }
+    public void CmdGameOver() { Debug.Log("RCC_UNetNetwork: CmdGameOver (cok oyunculu sunucu yok)"); }
 }
